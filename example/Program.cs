@@ -1,7 +1,6 @@
 namespace Pelbefen.Debug.CommandLists
 {
 	using System;
-	using System.Threading;
 
 	class Program
 	{
@@ -12,8 +11,7 @@ namespace Pelbefen.Debug.CommandLists
 			{
 				FileSaveInfo.WriteLine(line);
 			}
-			// A tick comes at most three minutes from now and writes every buffered line.
-			Thread.Sleep(TimeSpan.FromSeconds(195));
+			// The buffered lines are written when the program ends.
 		}
 	}
 }

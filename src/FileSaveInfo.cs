@@ -27,25 +27,42 @@ namespace Pelbefen.Debug.CommandLists
         {
             this.fileName = fileName;
             timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
+            // Lines still buffered when the program ends are written then.
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => timer_Elapsed(sender, null);
         }
         private void timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            // Runs on a thread-pool thread each three-minute tick. The file is opened in Append
-            // mode, so it is created on the first tick and earlier lines are kept.
-            System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Append);
-            System.IO.StreamWriter writer = new System.IO.StreamWriter(fileStream);
-            lock (stringCollection)
+            // Runs on a thread-pool thread each three-minute tick, and once at exit. The file is
+            // opened in Append mode, so it is created on the first tick and earlier lines are kept.
+            try
             {
-                foreach (string str in stringCollection)
+                System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Append);
+                System.IO.StreamWriter writer = new System.IO.StreamWriter(fileStream);
+                try
                 {
-                    writer.WriteLine(str);
+                    lock (stringCollection)
+                    {
+                        foreach (string str in stringCollection)
+                        {
+                            writer.WriteLine(str);
+                        }
+                        // Clearing inside the same lock as the write loop means a line added during a
+                        // flush is either written now or kept for the next tick, never dropped.
+                        stringCollection.Clear();
+                    }
                 }
-                // Clearing inside the same lock as the write loop means a line added during a
-                // flush is either written now or kept for the next tick, never dropped.
-                stringCollection.Clear();
+                finally
+                {
+                    writer.Close();
+                    fileStream.Close();
+                }
             }
-            writer.Close();
-            fileStream.Close();
+            catch (Exception ex)
+            {
+                // The timer would swallow this. When the file can't be opened, the lines stay
+                // buffered for the next tick.
+                Console.Error.WriteLine(ex.Message);
+            }
         }
         public void WriteLine(string str)
         {

@@ -1,6 +1,7 @@
 namespace Pelbefen.Debug.CommandLists
 {
 	using System;
+	using System.Diagnostics;
 	using System.IO;
 	using System.Threading;
 	using Xunit;
@@ -21,6 +22,35 @@ namespace Pelbefen.Debug.CommandLists
 			FileSaveInfo.WriteLine("gamma");
 			Thread.Sleep(TimeSpan.FromSeconds(180));
 			Assert.Equal(new[] { "alpha", "beta", "gamma" }, File.ReadAllLines(fileName));
+		}
+
+		[Fact]
+		public void LinesAreWrittenAtExitAndAFailedWriteIsReported()
+		{
+			string folder = Directory.CreateTempSubdirectory().FullName;
+			Assert.Equal("", RunExample(folder));
+			Assert.Equal(new[] { "one", "two" }, File.ReadAllLines(Path.Combine(folder, @"C:\11.txt")));
+			// A folder in the file's place makes opening it fail, as a missing write right does.
+			folder = Directory.CreateTempSubdirectory().FullName;
+			Directory.CreateDirectory(Path.Combine(folder, @"C:\11.txt"));
+			Assert.Contains(@"C:\11.txt", RunExample(folder));
+		}
+
+		static string RunExample(string folder)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("dotnet", new[] { Path.Combine(AppContext.BaseDirectory, "example.dll") });
+			start.WorkingDirectory = folder;
+			start.RedirectStandardInput = true;
+			start.RedirectStandardError = true;
+			using (Process process = Process.Start(start))
+			{
+				process.StandardInput.Write("one\ntwo\n");
+				process.StandardInput.Close();
+				string error = process.StandardError.ReadToEnd();
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+				return error;
+			}
 		}
 	}
 }
