@@ -26,7 +26,7 @@ namespace Pelbefen.Debug.CommandLists
         public InnerFileSaveInfo(string fileName)
         {
             this.fileName = fileName;
-            timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
+            timer.Elapsed += timer_Elapsed;
             // Lines still buffered when the program ends are written then.
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => timer_Elapsed(sender, null);
         }
