@@ -36,8 +36,8 @@ namespace Pelbefen.Debug.CommandLists
             // opened in Append mode, so it is created on the first tick and earlier lines are kept.
             try
             {
-                System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Append);
-                System.IO.StreamWriter writer = new System.IO.StreamWriter(fileStream);
+                FileStream fileStream = new FileStream(fileName, FileMode.Append);
+                StreamWriter writer = new StreamWriter(fileStream);
                 try
                 {
                     lock (stringCollection)
